@@ -100,14 +100,14 @@ namespace GraphABC
         {
             lock (form)
             {
-                Bitmap resized = new Bitmap(Math.Max(form.ClientSize.Width, 1), Math.Max(form.ClientSize.Height, 1));
-                using (Graphics g = Graphics.FromImage(resized))
+                Bitmap fitted = new Bitmap(Math.Max(form.ClientSize.Width, 1), Math.Max(form.ClientSize.Height, 1));
+                using (Graphics g = Graphics.FromImage(fitted))
                 {
                     g.Clear(Color.White);
                     if (picture != null)
                         g.DrawImageUnscaled(picture, 0, 0);
                 }
-                picture = resized;
+                picture = fitted;
                 if (shown == null)
                     shown = picture;
             }

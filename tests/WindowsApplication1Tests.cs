@@ -16,14 +16,14 @@ namespace tests
             Form1 main = null;
             bool shutdown = false;
             MyProject.Application.Shutdown += (s, e) => shutdown = true;
-            EventHandler close = null;
-            close = (s, e) =>
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
             {
-                Application.Idle -= close;
+                timer.Stop();
                 main = Application.OpenForms.OfType<Form1>().Single();
                 main.Close();
             };
-            Application.Idle += close;
+            timer.Start();
             MyApplication.Main(new string[0]);
             // Closing Form1 ended the application's run: it was the main form.
             Assert.NotNull(main);
@@ -54,6 +54,7 @@ namespace tests
                                 left = Math.Min(left, x);
                                 right = Math.Max(right, x);
                             }
+                        Assert.Equal(Module1.backCl.ToArgb(), picture.GetPixel(0, 0).ToArgb());
                         Assert.Equal(Module1.foreCl.ToArgb(), picture.GetPixel(size.Width / 2, bottom).ToArgb());
                         Assert.True(right - left > 0.9 * size.Width || bottom - top > 0.9 * size.Height);
                         Assert.True(bloom);
