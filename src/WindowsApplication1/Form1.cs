@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace WindowsApplication1
 {
-    public partial class Form1 : Form
+    public class Form1 : Form
     {
         public Form1()
         {
@@ -20,8 +20,8 @@ namespace WindowsApplication1
             Module1.foreCl = Color.Peru;
             Module1.clN = 9;
 
-            // The trunk, in model units with y upward; each level is r as long and theta degrees
-            // apart, down to Limit levels.
+            // The trunk, in model units with y upward; each level is r as long, turned theta degrees
+            // to either side, down to Limit levels.
             Module1.sP = new PointF(0, 0);
             Module1.eP = new PointF(0, 1);
             Module1.theta = 30;
