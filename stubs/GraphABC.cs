@@ -57,7 +57,8 @@ namespace GraphABC
         public static __nc610fd5a715700d969ee2478 OnKeyDown;
         internal static Form form;
         // What is drawn on, and what the window shows while drawing is locked.
-        internal static Bitmap picture, shown;
+        internal static Bitmap picture;
+        static Bitmap shown;
         internal static AutoResetEvent resized = new AutoResetEvent(false);
         static bool locked;
         static DrawingTool pen = new DrawingTool(), brush = new DrawingTool { Color = Color.White }, font = new DrawingTool();
@@ -107,9 +108,8 @@ namespace GraphABC
                     if (picture != null)
                         g.DrawImageUnscaled(picture, 0, 0);
                 }
+                picture?.Dispose();
                 picture = fitted;
-                if (shown == null)
-                    shown = picture;
             }
             form.Invalidate();
             resized.Set();
@@ -190,17 +190,15 @@ namespace GraphABC
         // From now on nothing shows until Redraw.
         public static void LockDrawing()
         {
-            lock (form)
-            {
-                shown = new Bitmap(picture);
-                locked = true;
-            }
+            Redraw();
+            locked = true;
         }
 
         public static void Redraw()
         {
             lock (form)
             {
+                shown?.Dispose();
                 shown = new Bitmap(picture);
             }
             form.Invalidate();

@@ -51,7 +51,10 @@ namespace tests
                 bool text = false;
                 for (int i = 0; i < 40; i++)
                     for (int j = 0; j < 15; j++)
-                        text |= picture.GetPixel(i, j).G > 100 && picture.GetPixel(i, j).B < picture.GetPixel(i, j).G;
+                    {
+                        Color c = picture.GetPixel(i, j);
+                        text |= c.G > 100 && c.B < c.G;
+                    }
                 Assert.True(text);
             }
         }
