@@ -37,6 +37,8 @@ namespace WindowsApplication1
         public static Color[] clList = new Color[11];
         public static Color[] backList = new Color[5];
         public static Color[] foreList = new Color[5];
+        // One generator for every call, so colours picked in quick succession still vary.
+        static Random rnd = new Random();
 
         public static void bloom(Graphics g, PointF sP, PointF eP, double ang, int N, int clN)
         {
@@ -44,9 +46,6 @@ namespace WindowsApplication1
             Pen p;
             double s;
             int i, n;
-            // A Random created per call is seeded from the clock, so calls close together can pick
-            // the same colour.
-            Random rnd = new Random();
    
             a = eP.X - sP.X;
             d = eP.Y - sP.Y;
@@ -93,6 +92,7 @@ namespace WindowsApplication1
                 mP = new Point((int)Math.Round(xo + px * Unit), (int)Math.Round(BoxH - (yo + py * Unit)));
                 g.DrawLine(p, nP, mP);
             }
+            p.Dispose();
         }
 
         public static void UzuShapeL(Graphics  g, PointF P, PointF Q, int bold, int clN)
@@ -100,7 +100,6 @@ namespace WindowsApplication1
             SolidBrush p;
             double a,c,d,e;
             int i, x,z,c1;
-            Random rnd = new Random();
             int bh;
             double rNmz,rmiti;
             PointF[] disPnt = new PointF[301];
@@ -138,6 +137,7 @@ namespace WindowsApplication1
                 z = (int)Math.Round(BoxH - (yo + (P.Y + disPnt[i].Y) * Unit));
                 g.FillRectangle(p, (int)x, (int)z, (int)bh, (int)bh);               
             }
+            p.Dispose();
        
         }
 
@@ -147,8 +147,6 @@ namespace WindowsApplication1
             int x, z, c1, bh;   
             double a, c, d, e, rNmz, rmiti;
             PointF[] disPnt = new PointF[301];
-
-            Random rnd = new Random();
 
             d = Q.X - P.X;
             e = Q.Y - P.Y;
@@ -184,6 +182,7 @@ namespace WindowsApplication1
                 z = (int)Math.Round(BoxH - (yo + (P.Y+disPnt[i].Y) * Unit));
                 g.FillRectangle(p,(int) x,(int) z,(int) bh,(int)bh);              
             }
+            p.Dispose();
 
         }
 
