@@ -157,8 +157,8 @@ namespace tree
         public static void show_info()
         {
             // Text is drawn over a black brush to match the background.
-            GraphABC.GraphABC.Brush().Color = GraphABC.GraphABC.RGB(((byte)(0)), ((byte)(0)), ((byte)(0)));
-            GraphABC.GraphABC.Font().Color = GraphABC.GraphABC.RGB(((byte)(140)), ((byte)(255)), ((byte)(144)));
+            GraphABC.GraphABC.Brush().Color = Program.const_BACKGROUND_COLOR;
+            GraphABC.GraphABC.Font().Color = Program.const_TREE_COLOR;
             GraphABC.GraphABC.TextOut(0, 0, "Depth: ");
             GraphABC.GraphABC.TextOut(45, 0, Program.depth);
             GraphABC.GraphABC.TextOut(0, 20, "Length: ");
@@ -173,18 +173,18 @@ namespace tree
 
         public static void main_loop()
         {
-            Program.depth = 8;
-            Program.length = 80;
-            Program.ang = 45;
-            Program.angle_difference = 15;
-            Program.length_difference = 0.8;
+            Program.depth = Program.conts_DEPTH;
+            Program.length = Program.const_LENGTH;
+            Program.ang = Program.const_ANG;
+            Program.angle_difference = Program.const_ANG_DIFF;
+            Program.length_difference = Program.const_LENGTH_DIFF;
             GraphABC.GraphABC.Window().Maximize();
-            GraphABC.GraphABC.Pen().Color = GraphABC.GraphABC.RGB(((byte)(140)), ((byte)(255)), ((byte)(144)));
+            GraphABC.GraphABC.Pen().Color = Program.const_TREE_COLOR;
             // With drawing locked, nothing appears until Redraw, so each frame shows up whole.
             GraphABC.GraphABC.LockDrawing();
             while (true)
             {
-                GraphABC.GraphABC.ClearWindow(GraphABC.GraphABC.RGB(((byte)(0)), ((byte)(0)), ((byte)(0))));
+                GraphABC.GraphABC.ClearWindow(Program.const_BACKGROUND_COLOR);
                 Program.show_info();
                 GraphABC.GraphABC.Pen().Width = (double)Program.depth;
                 // The trunk is twice length tall and rises from the bottom centre; the tree starts
@@ -221,8 +221,8 @@ namespace tree
 
         public static void init_constants()
         {
-            Program.const_TREE_COLOR = GraphABC.GraphABC.RGB(((byte)(140)), ((byte)(255)), ((byte)(144)));
-            Program.const_BACKGROUND_COLOR = GraphABC.GraphABC.RGB(((byte)(0)), ((byte)(0)), ((byte)(0)));
+            Program.const_TREE_COLOR = GraphABC.GraphABC.RGB(140, 255, 144);
+            Program.const_BACKGROUND_COLOR = GraphABC.GraphABC.RGB(0, 0, 0);
         }
     }
 }
