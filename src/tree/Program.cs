@@ -6,7 +6,7 @@ namespace tree
 {
     public class Program
     {
-        public const int conts_DEPTH = 8;
+        public const int const_DEPTH = 8;
         public const int const_LENGTH = 80;
         public const int const_ANG = 45;
         public const int const_ANG_DIFF = 15;
@@ -173,7 +173,7 @@ namespace tree
 
         public static void main_loop()
         {
-            Program.depth = Program.conts_DEPTH;
+            Program.depth = Program.const_DEPTH;
             Program.length = Program.const_LENGTH;
             Program.ang = Program.const_ANG;
             Program.angle_difference = Program.const_ANG_DIFF;
