@@ -33,14 +33,14 @@ namespace tree
         public static System.Drawing.Point rotate(int cx, int cy, int x, int y, double angle)
         {
             System.Drawing.Point point = default(System.Drawing.Point);
-            // Converts degrees to radians (π/180) before the rotation about (cx, cy).
-            angle *= 0.017453292519943295;
+            // Converts degrees to radians before the rotation about (cx, cy).
+            angle *= System.Math.PI / 180;
             x -= cx;
             y -= cy;
             // Standard 2D rotation of the offset (x, y) about the centre. In screen coordinates,
             // where y grows downward, a positive angle turns clockwise.
-            point.X = PABCSystem.PABCSystem.Round((double)(x * PABCSystem.PABCSystem.Cos(angle)) - (double)(y * PABCSystem.PABCSystem.Sin(angle)) + (double)cx);
-            point.Y = PABCSystem.PABCSystem.Round((double)(x * PABCSystem.PABCSystem.Sin(angle)) + (double)(y * PABCSystem.PABCSystem.Cos(angle)) + (double)cy);
+            point.X = PABCSystem.PABCSystem.Round(x * PABCSystem.PABCSystem.Cos(angle) - y * PABCSystem.PABCSystem.Sin(angle) + cx);
+            point.Y = PABCSystem.PABCSystem.Round(x * PABCSystem.PABCSystem.Sin(angle) + y * PABCSystem.PABCSystem.Cos(angle) + cy);
             return point;
         }
 
@@ -50,15 +50,15 @@ namespace tree
             System.Drawing.Point point2;
             // Pen width equals the remaining depth, so lines thin toward the leaves and are drawn
             // at width 0 on the last level.
-            GraphABC.GraphABC.Pen().Width = (double)n;
+            GraphABC.GraphABC.Pen().Width = n;
             // The tip is the point len pixels straight up from (x, y), turned by the accumulated
             // angle; both branches then start from this same tip.
             point = rotate(x, y, x, y - len, angle);
             // Each child is the tip swung a further ±ang degrees around (x, y), so the two lines
             // drawn here fan out symmetrically from the parent's base point.
-            point2 = rotate(x, y, point.X, point.Y, (double)Program.ang);
+            point2 = rotate(x, y, point.X, point.Y, Program.ang);
             System.Drawing.Point point3;
-            point3 = rotate(x, y, point.X, point.Y, (double)-Program.ang);
+            point3 = rotate(x, y, point.X, point.Y, -Program.ang);
             GraphABC.GraphABC.Line(x, y, point2.X, point2.Y);
             GraphABC.GraphABC.Line(x, y, point3.X, point3.Y);
             if (n > 0)
@@ -66,11 +66,11 @@ namespace tree
                 // Each level shrinks len by length_difference and shifts the angle by
                 // angle_difference, e.g. 80 → 64 → 51 at ratio 0.8. Recursion stops when n reaches
                 // 0, so depth d draws d+1 levels, and the line count doubles with each level.
-                Program.tree(point2.X, point2.Y, PABCSystem.PABCSystem.Round((double)len * Program.length_difference), n - 1, angle + (double)Program.angle_difference);
+                Program.tree(point2.X, point2.Y, PABCSystem.PABCSystem.Round(len * Program.length_difference), n - 1, angle + Program.angle_difference);
             }
             if (n > 0)
             {
-                Program.tree(point3.X, point3.Y, PABCSystem.PABCSystem.Round((double)len * Program.length_difference), n - 1, angle - (double)Program.angle_difference);
+                Program.tree(point3.X, point3.Y, PABCSystem.PABCSystem.Round(len * Program.length_difference), n - 1, angle - Program.angle_difference);
             }
         }
 
@@ -186,7 +186,7 @@ namespace tree
             {
                 GraphABC.GraphABC.ClearWindow(Program.const_BACKGROUND_COLOR);
                 Program.show_info();
-                GraphABC.GraphABC.Pen().Width = (double)Program.depth;
+                GraphABC.GraphABC.Pen().Width = Program.depth;
                 // The trunk is twice length tall and rises from the bottom centre; the tree starts
                 // from its top.
                 GraphABC.GraphABC.Line(GraphABC.GraphABC.Window().Width / 2, GraphABC.GraphABC.Window().Height, GraphABC.GraphABC.Window().Width / 2, GraphABC.GraphABC.Window().Height - Program.length * 2);
