@@ -46,31 +46,31 @@ namespace tree
 
         public static void tree(int x, int y, int len, int n, double angle)
         {
-            System.Drawing.Point point;
-            System.Drawing.Point point2;
+            System.Drawing.Point tip;
+            System.Drawing.Point right_child;
             // Pen width equals the remaining depth, so lines thin toward the leaves and are drawn
             // at width 0 on the last level.
             GraphABC.GraphABC.Pen().Width = n;
             // The tip is the point len pixels straight up from (x, y), turned by the accumulated
             // angle; both branches then start from this same tip.
-            point = rotate(x, y, x, y - len, angle);
+            tip = rotate(x, y, x, y - len, angle);
             // Each child is the tip swung a further ±ang degrees around (x, y), so the two lines
             // drawn here fan out symmetrically from the parent's base point.
-            point2 = rotate(x, y, point.X, point.Y, Program.ang);
-            System.Drawing.Point point3;
-            point3 = rotate(x, y, point.X, point.Y, -Program.ang);
-            GraphABC.GraphABC.Line(x, y, point2.X, point2.Y);
-            GraphABC.GraphABC.Line(x, y, point3.X, point3.Y);
+            right_child = rotate(x, y, tip.X, tip.Y, Program.ang);
+            System.Drawing.Point left_child;
+            left_child = rotate(x, y, tip.X, tip.Y, -Program.ang);
+            GraphABC.GraphABC.Line(x, y, right_child.X, right_child.Y);
+            GraphABC.GraphABC.Line(x, y, left_child.X, left_child.Y);
             if (n > 0)
             {
                 // Each level shrinks len by length_difference and shifts the angle by
                 // angle_difference, e.g. 80 → 64 → 51 at ratio 0.8. Recursion stops when n reaches
                 // 0, so depth d draws d+1 levels, and the line count doubles with each level.
-                Program.tree(point2.X, point2.Y, PABCSystem.PABCSystem.Round(len * Program.length_difference), n - 1, angle + Program.angle_difference);
+                Program.tree(right_child.X, right_child.Y, PABCSystem.PABCSystem.Round(len * Program.length_difference), n - 1, angle + Program.angle_difference);
             }
             if (n > 0)
             {
-                Program.tree(point3.X, point3.Y, PABCSystem.PABCSystem.Round(len * Program.length_difference), n - 1, angle - Program.angle_difference);
+                Program.tree(left_child.X, left_child.Y, PABCSystem.PABCSystem.Round(len * Program.length_difference), n - 1, angle - Program.angle_difference);
             }
         }
 
