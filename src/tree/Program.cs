@@ -2,6 +2,8 @@ using PABCSystem;
 
 using GraphABC;
 
+using System.Windows.Forms;
+
 namespace tree
 {
     public class Program
@@ -75,75 +77,75 @@ namespace tree
         }
 
         /// <summary>
-        /// Runs as the key-down handler despite its name. Each case changes one parameter and sets
-        /// is_arrow_pressed, which ends the wait in main_loop and triggers a redraw. No value is
-        /// clamped, so depth, length and the ratio can go to zero or below.
+        /// The key-down handler. Each case changes one parameter and sets is_arrow_pressed, which
+        /// ends the wait in main_loop and triggers a redraw. No value is clamped, so depth, length
+        /// and the ratio can go to zero or below.
         /// </summary>
-        public static void KeyUp(int key)
+        public static void KeyDown(int key)
         {
-            switch (key)
+            switch ((Keys)key)
             {
-                case 37:
+                case Keys.Left:
                     {
                         Program.depth--;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case 38:
+                case Keys.Up:
                     {
                         Program.length++;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case 39:
+                case Keys.Right:
                     {
                         Program.depth++;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case 40:
+                case Keys.Down:
                     {
                         Program.length--;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case 98:
+                case Keys.NumPad2:
                     {
                         Program.ang--;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case 100:
+                case Keys.NumPad4:
                     {
                         Program.angle_difference--;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case 102:
+                case Keys.NumPad6:
                     {
                         Program.angle_difference++;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case 104:
+                case Keys.NumPad8:
                     {
                         Program.ang++;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case 107:
+                case Keys.Add:
                     {
                         Program.length_difference += 0.01;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case 109:
+                case Keys.Subtract:
                     {
                         Program.length_difference -= 0.01;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case 83:
+                case Keys.S:
                     {
                         // The file name joins depth, length, ratio, angle and angle step with
                         // underscores. It does not set is_arrow_pressed, so saving triggers no
@@ -199,7 +201,7 @@ namespace tree
                 // every pass.
                 while (!(Program.is_arrow_pressed))
                 {
-                    GraphABC.GraphABC.OnKeyDown = new GraphABC.__nc610fd5a715700d969ee2478(Program.KeyUp);
+                    GraphABC.GraphABC.OnKeyDown = new GraphABC.__nc610fd5a715700d969ee2478(Program.KeyDown);
                 }
             }
         }
