@@ -121,7 +121,7 @@ namespace WindowsApplication1
             }
 
             if(clN==9){
-                c1 =(int) rnd.Next(9);
+                c1 = rnd.Next(9);
                 p = new SolidBrush(clList[c1]);
             }else{
                 p = new SolidBrush(clList[clN]);
@@ -132,10 +132,10 @@ namespace WindowsApplication1
                 // The square size grows linearly along the spiral, with a minimum of 1 pixel; for
                 // example, bold 6 and Nuzu 300 give 1 pixel at i = 30 and 6 at i = 300.
                 bh = (int)Math.Round(bold * (i / (double)Nuzu));
-                if (bh < 1) bh = (int)1;
+                if (bh < 1) bh = 1;
                 x = (int)Math.Round(xo + (P.X + disPnt[i].X) * Unit);
                 z = (int)Math.Round(BoxH - (yo + (P.Y + disPnt[i].Y) * Unit));
-                g.FillRectangle(p, (int)x, (int)z, (int)bh, (int)bh);               
+                g.FillRectangle(p, x, z, bh, bh);               
             }
             p.Dispose();
        
@@ -177,10 +177,10 @@ namespace WindowsApplication1
             for (i = 1; i <= Nuzu; i++)
             {
                 bh = (int)Math.Round(bold * (i / (double)Nuzu));
-                if (bh < 1) bh = (int)1;
+                if (bh < 1) bh = 1;
                 x = (int)Math.Round(xo + (P.X + disPnt[i].X) * Unit);
                 z = (int)Math.Round(BoxH - (yo + (P.Y+disPnt[i].Y) * Unit));
-                g.FillRectangle(p,(int) x,(int) z,(int) bh,(int)bh);              
+                g.FillRectangle(p, x, z, bh, bh);              
             }
             p.Dispose();
 
