@@ -199,7 +199,7 @@ namespace tree
                 Program.is_arrow_pressed = false;
                 // Busy-waits until the key handler sets the flag, re-assigning the handler on
                 // every pass.
-                while (!(Program.is_arrow_pressed))
+                while (!Program.is_arrow_pressed)
                 {
                     GraphABC.GraphABC.OnKeyDown = new GraphABC.__nc610fd5a715700d969ee2478(Program.KeyDown);
                 }
