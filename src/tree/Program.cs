@@ -35,7 +35,7 @@ namespace tree
         public static System.Drawing.Point rotate(int cx, int cy, int x, int y, double angle)
         {
             System.Drawing.Point point = default(System.Drawing.Point);
-            // Converts degrees to radians before the rotation about (cx, cy).
+            // Converts degrees to radians (π/180) before the rotation about (cx, cy).
             angle *= System.Math.PI / 180;
             x -= cx;
             y -= cy;
@@ -77,9 +77,9 @@ namespace tree
         }
 
         /// <summary>
-        /// The key-down handler. Each case changes one parameter and sets is_arrow_pressed, which
-        /// ends the wait in main_loop and triggers a redraw. No value is clamped, so depth, length
-        /// and the ratio can go to zero or below.
+        /// The key-down handler. Each case changes one parameter and sets
+        /// is_arrow_pressed, which ends the wait in main_loop and triggers a redraw. No value is
+        /// clamped, so depth, length and the ratio can go to zero or below.
         /// </summary>
         public static void KeyDown(int key)
         {
@@ -199,7 +199,7 @@ namespace tree
                 Program.is_arrow_pressed = false;
                 // Busy-waits until the key handler sets the flag, re-assigning the handler on
                 // every pass.
-                while (!Program.is_arrow_pressed)
+                while (!(Program.is_arrow_pressed))
                 {
                     GraphABC.GraphABC.OnKeyDown = new GraphABC.__nc610fd5a715700d969ee2478(Program.KeyDown);
                 }
