@@ -2,8 +2,6 @@ using PABCSystem;
 
 using GraphABC;
 
-using System.Windows.Forms;
-
 namespace tree
 {
     public class Program
@@ -83,69 +81,69 @@ namespace tree
         /// </summary>
         public static void KeyDown(int key)
         {
-            switch ((Keys)key)
+            switch (key)
             {
-                case Keys.Left:
+                case 37:
                     {
                         Program.depth--;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case Keys.Up:
+                case 38:
                     {
                         Program.length++;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case Keys.Right:
+                case 39:
                     {
                         Program.depth++;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case Keys.Down:
+                case 40:
                     {
                         Program.length--;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case Keys.NumPad2:
+                case 98:
                     {
                         Program.ang--;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case Keys.NumPad4:
+                case 100:
                     {
                         Program.angle_difference--;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case Keys.NumPad6:
+                case 102:
                     {
                         Program.angle_difference++;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case Keys.NumPad8:
+                case 104:
                     {
                         Program.ang++;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case Keys.Add:
+                case 107:
                     {
                         Program.length_difference += 0.01;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case Keys.Subtract:
+                case 109:
                     {
                         Program.length_difference -= 0.01;
                         Program.is_arrow_pressed = true;
                         return;
                     }
-                case Keys.S:
+                case 83:
                     {
                         // The file name joins depth, length, ratio, angle and angle step with
                         // underscores. It does not set is_arrow_pressed, so saving triggers no
